@@ -1,0 +1,10 @@
+namespace IdServer
+{
+    /// <summary>
+    /// Exposes an error text that callers can read from a failure.
+    /// </summary>
+    public interface ICustomException
+    {
+        string Error { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace IdServer.Validation
+{
+    public interface ITokenValidatorFactory
+    {
+        /// <summary>
+        /// Chooses the token customizer by client identifier.
+        /// </summary>
+        ITokenCustomize GetTokenRequestValidatorType(string Client);
+    }
+}
