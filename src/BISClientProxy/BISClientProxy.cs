@@ -42,8 +42,8 @@ namespace BISClientProxy {
     [System.Runtime.Serialization.DataContractAttribute(Name="ELogonResult", Namespace="http://schemas.datacontract.org/2004/07/BisClientProxyInterfaces.Authentication")]
     public enum ELogonResult : int {
         
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Successfull = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Successfull")]
+        Success = 0,
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         SuccessfullButSecondUserRequired = 1,
@@ -224,6 +224,228 @@ namespace BISClientProxy {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://BisClientProxyInterfaces/IClientProxyContracts/OnBisServerStatusChanged", ReplyAction="http://BisClientProxyInterfaces/IClientProxyContracts/OnBisServerStatusChangedResponse")]
         void OnBisServerStatusChanged(BISClientProxy.BisServerStatus bisServerStatus);
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="AuthenticationResult", Namespace="http://schemas.datacontract.org/2004/07/BisClientProxyInterfaces.Authentication")]
+    public partial class AuthenticationResult : object
+    {
+        
+        private BISClientProxy.ELogonResult ELogonResultField;
+        
+        private string WcfSessionField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public BISClientProxy.ELogonResult ELogonResult
+        {
+            get
+            {
+                return this.ELogonResultField;
+            }
+            set
+            {
+                this.ELogonResultField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string WcfSession
+        {
+            get
+            {
+                return this.WcfSessionField;
+            }
+            set
+            {
+                this.WcfSessionField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="Detector", Namespace="http://schemas.datacontract.org/2004/07/BisClientProxyInterfaces")]
+    public partial class Detector : object
+    {
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="LogonData", Namespace="http://schemas.datacontract.org/2004/07/BisClientProxyInterfaces")]
+    public partial class LogonData : object
+    {
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="SystemInfo", Namespace="http://schemas.datacontract.org/2004/07/BisClientProxyInterfaces")]
+    public partial class SystemInfo : object
+    {
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="LocationDetails", Namespace="http://schemas.datacontract.org/2004/07/BisClientProxyInterfaces")]
+    public partial class LocationDetails : object
+    {
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="LineConditionChangeNotification", Namespace="http://schemas.datacontract.org/2004/07/BisClientProxyInterfaces")]
+    public partial class LineConditionChangeNotification : object
+    {
+    }
+    
+    /// <summary>
+    /// Answers the service's callbacks: OnPing answers true; the notifications are not used and are ignored.
+    /// </summary>
+    public class ClientProxyContractsCallback : BISClientProxy.IClientProxyContractsCallback
+    {
+        public void OnLineConditionChanges(BISClientProxy.LineConditionChangeNotification[] notifications, int notificationNb)
+        {
+        }
+        
+        public void OnConnectionState(BISClientProxy.ConnectionState state)
+        {
+        }
+        
+        public void OnSaveFileConfirmed(uint transactionId)
+        {
+        }
+        
+        public bool OnPing(int pingNumber)
+        {
+            return true;
+        }
+        
+        public void OnServiceShutdown()
+        {
+        }
+        
+        public void OnBisServerStatusChanged(BISClientProxy.BisServerStatus bisServerStatus)
+        {
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
+    public partial class ClientProxyContractsClient : System.ServiceModel.DuplexClientBase<BISClientProxy.IClientProxyContracts>, BISClientProxy.IClientProxyContracts
+    {
+        
+        public ClientProxyContractsClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(new System.ServiceModel.InstanceContext(new BISClientProxy.ClientProxyContractsCallback()), binding, remoteAddress)
+        {
+        }        
+        public System.Threading.Tasks.Task<bool> PingAsync(int pingNumber)
+        {
+            return base.Channel.PingAsync(pingNumber);
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.AuthenticationResult> SynchronLogonAsync(string myComputer, string username, string password, int timeoutSeconds)
+        {
+            return base.Channel.SynchronLogonAsync(myComputer, username, password, timeoutSeconds);
+        }        
+        public System.Threading.Tasks.Task LogoffAsync()
+        {
+            return base.Channel.LogoffAsync();
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.AuthenticationResult> CheckUserAuthenticationAsync(string myComputer, string username, string password, int timeoutSeconds)
+        {
+            return base.Channel.CheckUserAuthenticationAsync(myComputer, username, password, timeoutSeconds);
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.AuthenticationResult> ChangePasswordAsync(string myComputer, string username, string oldPassword, string newPassword, int timeoutSeconds)
+        {
+            return base.Channel.ChangePasswordAsync(myComputer, username, oldPassword, newPassword, timeoutSeconds);
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.Detector[]> SubscribeDetectorQualifiedNamesAsync(string[] displaynames)
+        {
+            return base.Channel.SubscribeDetectorQualifiedNamesAsync(displaynames);
+        }        
+        public System.Threading.Tasks.Task<bool> IsMultiBisFeatureLicensedAsync()
+        {
+            return base.Channel.IsMultiBisFeatureLicensedAsync();
+        }        
+        public System.Threading.Tasks.Task<bool> ExecuteCommandAsync(BISClientProxy.Detector[] detectors, string commandXml)
+        {
+            return base.Channel.ExecuteCommandAsync(detectors, commandXml);
+        }        
+        public System.Threading.Tasks.Task<bool> ExecuteCommandForAddressIdsAsync(string[] addressIds, string commandXml)
+        {
+            return base.Channel.ExecuteCommandForAddressIdsAsync(addressIds, commandXml);
+        }        
+        public System.Threading.Tasks.Task SaveFileAsyncAsync(uint transactionId, string fileName, byte[] fileContent, uint identifier)
+        {
+            return base.Channel.SaveFileAsyncAsync(transactionId, fileName, fileContent, identifier);
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.LogonData> ReadLogonDataAsync()
+        {
+            return base.Channel.ReadLogonDataAsync();
+        }        
+        public System.Threading.Tasks.Task SetSessionIdAsync(string sessionId)
+        {
+            return base.Channel.SetSessionIdAsync(sessionId);
+        }        
+        public System.Threading.Tasks.Task UpdateSessionInfoAsync(string sessionId, int Expirationtime)
+        {
+            return base.Channel.UpdateSessionInfoAsync(sessionId, Expirationtime);
+        }        
+        public System.Threading.Tasks.Task LogoffInternalClientAsync()
+        {
+            return base.Channel.LogoffInternalClientAsync();
+        }        
+        public System.Threading.Tasks.Task<string> GetVAPIDKeyAsync()
+        {
+            return base.Channel.GetVAPIDKeyAsync();
+        }        
+        public System.Threading.Tasks.Task<bool> EnablePushNotificationAsync(string subscription)
+        {
+            return base.Channel.EnablePushNotificationAsync(subscription);
+        }        
+        public System.Threading.Tasks.Task<bool> DisablePushNotificationAsync()
+        {
+            return base.Channel.DisablePushNotificationAsync();
+        }        
+        public System.Threading.Tasks.Task<bool> GetPushNotificationStatusAsync()
+        {
+            return base.Channel.GetPushNotificationStatusAsync();
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.SystemInfo> GetSystemInfoAsync()
+        {
+            return base.Channel.GetSystemInfoAsync();
+        }        
+        public System.Threading.Tasks.Task<byte[]> GetFileAsync(string filePath)
+        {
+            return base.Channel.GetFileAsync(filePath);
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.LocationDetails[]> GetLocationsForOperatorAsync()
+        {
+            return base.Channel.GetLocationsForOperatorAsync();
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.Detector[]> GetDetectorsByLinksAsync(string[] links)
+        {
+            return base.Channel.GetDetectorsByLinksAsync(links);
+        }        
+        public System.Threading.Tasks.Task<BISClientProxy.Detector[]> GetDetectorsByAddressesAsync(string[] addresses)
+        {
+            return base.Channel.GetDetectorsByAddressesAsync(addresses);
+        }        
+        public System.Threading.Tasks.Task<string> GetAllDetectorTypesAsXmlAsync()
+        {
+            return base.Channel.GetAllDetectorTypesAsXmlAsync();
+        }        
+        public System.Threading.Tasks.Task<string> GetAllStateListAsXmlAsync()
+        {
+            return base.Channel.GetAllStateListAsXmlAsync();
+        }        
+        public System.Threading.Tasks.Task<string> GetAllStatesAsXmlAsync()
+        {
+            return base.Channel.GetAllStatesAsXmlAsync();
+        }        
+        public System.Threading.Tasks.Task<string> GetCommandsXMLForAddressIdsAsync(string[] addressIds)
+        {
+            return base.Channel.GetCommandsXMLForAddressIdsAsync(addressIds);
+        }
     }
 }
 

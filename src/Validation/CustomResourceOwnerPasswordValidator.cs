@@ -6,6 +6,8 @@ using Microsoft.AspNetCore.Http;
 using BISClientProxy;
 using IdServer.User;
 using IdServer.User.Validation;
+using IdServer.Exceptions;
+using IdServer.Helpers;
 
 namespace IdServer.Validation
 {
