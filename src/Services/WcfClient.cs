@@ -48,8 +48,25 @@ namespace IdServer.Services
         /// <inheritdoc/>
         public IClientProxyContracts GetClientProxyConnection()
         {
-            // A new proxy is built on every call and nothing here closes it.
+            // A new proxy is built on every call; the caller closes it with CloseConnection.
             return new ClientProxyContractsClient(GetNetTcpBindingForEndpoint(), GetEndpointAddress());
+        }
+
+        /// <summary>
+        /// Closes a proxy from <see cref="GetClientProxyConnection"/>, or aborts it where it cannot close.
+        /// </summary>
+        /// <param name="client">The proxy.</param>
+        public static void CloseConnection(IClientProxyContracts client)
+        {
+            var channel = (ICommunicationObject)client;
+            try
+            {
+                channel.Close();
+            }
+            catch (Exception ex) when (ex is CommunicationException || ex is TimeoutException)
+            {
+                channel.Abort();
+            }
         }
 
         /// <summary>

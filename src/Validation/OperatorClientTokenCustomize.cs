@@ -48,7 +48,14 @@ namespace IdServer.Validation
             // SessionTimeoutInMin is storing in secs.
             int sessionTimeout = context.Result.ValidatedRequest.AccessTokenLifetime;
             var client = _wcfClient.GetClientProxyConnection();
-            await client.UpdateSessionInfoAsync(sessionId, sessionTimeout);
+            try
+            {
+                await client.UpdateSessionInfoAsync(sessionId, sessionTimeout);
+            }
+            finally
+            {
+                WcfClient.CloseConnection(client);
+            }
         }
 
         /// <summary>

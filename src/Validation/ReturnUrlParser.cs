@@ -1,7 +1,9 @@
+using IdentityServer4.Extensions;
 using IdentityServer4.Models;
 using IdentityServer4.Services;
 using IdentityServer4.Validation;
 using log4net;
+using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Specialized;
 using System.Diagnostics;
@@ -17,15 +19,19 @@ namespace IdServer.Validation
     {
         private readonly IAuthorizeRequestValidator _validator;
 
+        private readonly IHttpContextAccessor _httpContextAccessor;
+
         private readonly ILog _logger = LogHelper.LogInstance;
 
         /// <summary>
         /// Initializes new instance of <see cref="ReturnUrlParser"/>.
         /// </summary>
         /// <param name="validator">Authorization request validator.</param>
-        public ReturnUrlParser(IAuthorizeRequestValidator validator)
+        /// <param name="httpContextAccessor">Gives the request, whose host is this server's own.</param>
+        public ReturnUrlParser(IAuthorizeRequestValidator validator, IHttpContextAccessor httpContextAccessor)
         {
             _validator = validator ?? throw new ArgumentNullException(nameof(validator));
+            _httpContextAccessor = httpContextAccessor ?? throw new ArgumentNullException(nameof(httpContextAccessor));
         }
 
         /// <inheritdoc/>
@@ -62,10 +68,18 @@ namespace IdServer.Validation
                 returnUrl = returnUrl.Substring(0, index);
             }
 
+            // A URL on this server's own host, as IdentityServer hands it to a login page on another
+            // host, is cut to its path; any other absolute URL stays non-local and is refused.
+            var host = _httpContextAccessor.HttpContext.GetIdentityServerHost().TrimEnd('/') + "/";
+            if (returnUrl.StartsWith(host, StringComparison.OrdinalIgnoreCase))
+            {
+                returnUrl = returnUrl.Substring(host.Length - 1);
+            }
+
             // Ordinal comparison makes the match case-sensitive, so "Connect/Authorize" is
             // rejected.
-            if (returnUrl.EndsWith("connect/authorize", StringComparison.Ordinal)
-                || returnUrl.EndsWith("connect/authorize/callback", StringComparison.Ordinal))
+            if (returnUrl.IsLocalUrl() && (returnUrl.EndsWith("connect/authorize", StringComparison.Ordinal)
+                || returnUrl.EndsWith("connect/authorize/callback", StringComparison.Ordinal)))
             {
                 return true;
             }

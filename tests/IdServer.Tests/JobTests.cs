@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Json;
@@ -9,6 +11,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace IdServer.Tests
@@ -61,10 +64,13 @@ namespace IdServer.Tests
         public async Task Login_SignsInForAuthorizationCode_AndLogoutSignsOut()
         {
             var client = Client();
+            int connections = OpenProxyConnections();
             Assert.Equal("FAIL/WrongUsernameOrPassword", await Post(client, "", new { Username = "operator", Password = "wrong", ReturnUrl = OperatorReturnUrl }));
             Assert.Equal("FAIL/NO_CONTEXT_FOUND", await Post(client, "", new { Username = "operator", Password = "operator-pw", ReturnUrl = "http://localhost/connect/token" }));
+            Assert.Equal("FAIL/NO_CONTEXT_FOUND", await Post(client, "", new { Username = "operator", Password = "operator-pw", ReturnUrl = OperatorReturnUrl.Replace("http://localhost/", "http://localhost:4200/") }));
             Assert.Equal("SUCCESS/", await Post(client, "", new { Username = "checker", Password = "checker-pw", ReturnUrl = CheckReturnUrl }));
             Assert.Equal("SUCCESS/", await Post(client, "", new { Username = "operator", Password = "operator-pw", ReturnUrl = OperatorReturnUrl }));
+            Assert.InRange(OpenProxyConnections(), 0, connections + 1);
 
             var code = await client.GetAsync(OperatorReturnUrl);
             Assert.StartsWith("http://localhost:4200/callback?code=", code.Headers.Location.ToString());
@@ -134,6 +140,14 @@ namespace IdServer.Tests
             var (status, token) = await Token(client, ("grant_type", "password"), ("client_id", "OperatorClient"), ("username", "operator"), ("password", "operator-pw"), ("scope", "api"));
             Assert.Equal(HttpStatusCode.ServiceUnavailable, status);
             Assert.Equal("WCF_UNAVAILABLE", token.GetProperty("error").GetString());
+        }
+
+        // Connections to the client proxy service still open (ESTABLISHED) on this machine's side.
+        private int OpenProxyConnections()
+        {
+            string port = ":" + new Uri(_factory.Services.GetRequiredService<IConfiguration>()["WCFConnection:Address"]).Port.ToString("X4");
+            return new[] { "/proc/net/tcp", "/proc/net/tcp6" }.SelectMany(File.ReadLines).Select(line => line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                .Count(fields => fields[2].EndsWith(port) && fields[3] == "01");
         }
 
         private HttpClient Client() => _factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });

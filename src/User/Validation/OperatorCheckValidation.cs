@@ -33,7 +33,16 @@ namespace IdServer.User.Validation
             var client = this._wcfClient.GetClientProxyConnection();
             // The host address is passed first, ahead of the credentials, in the order the remote
             // contract expects.
-            AuthenticationResult result = await client.ChangePasswordAsync(host, userName, oldPassword, newPassword, _wcfClient.TimeOut);
+            AuthenticationResult result;
+            try
+            {
+                result = await client.ChangePasswordAsync(host, userName, oldPassword, newPassword, _wcfClient.TimeOut);
+            }
+            finally
+            {
+                WcfClient.CloseConnection(client);
+            }
+
             if (result != null)
             {
                 if (result.ELogonResult == ELogonResult.Success)
@@ -71,7 +80,15 @@ namespace IdServer.User.Validation
             var client = this._wcfClient.GetClientProxyConnection();
             // Only checks the credentials; the remote WcfSession is kept but not put into the
             // grant.
-            AuthenticationResult authenticationResult = await client.CheckUserAuthenticationAsync(host, userName, password, _wcfClient.TimeOut);
+            AuthenticationResult authenticationResult;
+            try
+            {
+                authenticationResult = await client.CheckUserAuthenticationAsync(host, userName, password, _wcfClient.TimeOut);
+            }
+            finally
+            {
+                WcfClient.CloseConnection(client);
+            }
 
             if (authenticationResult != null)
             {

@@ -50,7 +50,15 @@ namespace IdServer.User.Validation
         {
             var client = this._wcfClient.GetClientProxyConnection();
             // Opens a real remote session, unlike the credential check used for other clients.
-            AuthenticationResult authenticationResult = await client.SynchronLogonAsync(host, userName, password, _wcfClient.TimeOut);
+            AuthenticationResult authenticationResult;
+            try
+            {
+                authenticationResult = await client.SynchronLogonAsync(host, userName, password, _wcfClient.TimeOut);
+            }
+            finally
+            {
+                WcfClient.CloseConnection(client);
+            }
 
             if (authenticationResult == null)
             {
