@@ -8,6 +8,6 @@ namespace IdServer.User
         /// Picks the validation strategy by client identifier, so each client can validate users
         /// differently.
         /// </summary>
-        IUserValidation GetUserType(string Client);
+        IUserValidation GetUserType(string clientId);
     }
 }

@@ -4,7 +4,7 @@ using System;
 namespace IdServer.User
 {
     /// <summary>
-    /// Implementation of IUserValidationType.
+    /// Implementation of IUserValidationTypeFactory.
     /// </summary>
     /// <seealso cref="IUserValidationTypeFactory" />
     public class UserValidationTypeFactory : IUserValidationTypeFactory
@@ -21,13 +21,13 @@ namespace IdServer.User
         }
 
         /// <inheritdoc/>
-        public IUserValidation GetUserType(string Client)
+        public IUserValidation GetUserType(string clientId)
         {
             // Matching is case-insensitive and every other client falls back to the check-only
             // validation, unlike the token factory.
-            if (Client.Equals("OperatorClient", StringComparison.OrdinalIgnoreCase))
+            if (clientId.Equals("OperatorClient", StringComparison.OrdinalIgnoreCase))
             {
-                // Client is assumed non-null; a null id throws here.
+                // clientId is assumed non-null; a null id throws here.
                 return (IUserValidation)_serviceProvider.GetService(typeof(OperatorLoginValidation));
             }
 

@@ -26,11 +26,11 @@ namespace IdServer.Validation
         /// Initializes new instance of <see cref="CustomResourceOwnerPasswordValidator"/>.
         /// </summary>
         /// <param name="httpContextAccessor">Http context accessor.</param>
-        /// <param name="userValdationTypeFactor">User type factory.</param>
-        public CustomResourceOwnerPasswordValidator(IHttpContextAccessor httpContextAccessor, IUserValidationTypeFactory userValdationTypeFactor)
+        /// <param name="userTypeFactory">User type factory.</param>
+        public CustomResourceOwnerPasswordValidator(IHttpContextAccessor httpContextAccessor, IUserValidationTypeFactory userTypeFactory)
         {
             _httpContextAccessor = httpContextAccessor ?? throw new ArgumentNullException(nameof(httpContextAccessor));
-            _userTypeFactory = userValdationTypeFactor ?? throw new ArgumentNullException(nameof(userValdationTypeFactor)); ;
+            _userTypeFactory = userTypeFactory ?? throw new ArgumentNullException(nameof(userTypeFactory));
         }
 
         /// <inheritdoc/>

@@ -5,6 +5,6 @@ namespace IdServer.Validation
         /// <summary>
         /// Chooses the token customizer by client identifier.
         /// </summary>
-        ITokenCustomize GetTokenRequestValidatorType(string Client);
+        ITokenCustomize GetTokenRequestValidatorType(string clientId);
     }
 }

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 namespace IdServer.Validation
 {
     /// <summary>
-    /// Implementation of ITokenValidation for internal client.
+    /// Implementation of ITokenCustomize for internal client.
     /// </summary>
     public class InternalClientTokenCustomize : ITokenCustomize
     {

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 namespace IdServer.Validation
 {
     /// <summary>
-    /// Implementation of ITokenValidation for operator client.
+    /// Implementation of ITokenCustomize for operator client.
     /// </summary>
     /// <seealso cref="ITokenCustomize" />
     public class OperatorClientTokenCustomize : ITokenCustomize

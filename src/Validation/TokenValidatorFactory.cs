@@ -20,13 +20,13 @@ namespace IdServer.Validation
         }
 
         /// <inheritdoc/>
-        public ITokenCustomize GetTokenRequestValidatorType(string Client)
+        public ITokenCustomize GetTokenRequestValidatorType(string clientId)
         {
             ITokenCustomize customTokenValidator = null;
 
             // Client id matching is exact and case-sensitive; unknown clients get null, which the
             // caller treats as no customization.
-            switch (Client)
+            switch (clientId)
             {
                 case "OperatorClient":
                     // GetService returns null when the type is not registered, which also means no
