@@ -1,6 +1,7 @@
 using IdentityServer4.Models;
 using IdentityServer4.Validation;
 using IdServer.Exceptions;
+using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
@@ -19,7 +20,7 @@ namespace IdServer.Helpers
         /// <returns>The HTTP status code (0: no override) and the grant result.</returns>
         public (int Code, GrantValidationResult Response) GetGrantresultForError(Exception ex)
         {
-            int code = 500;
+            int code = StatusCodes.Status500InternalServerError;
             string error = "INTERNAL_SERVER_ERROR";
             string description = "Internal server error";
             Dictionary<string, object> customResponse = null;
@@ -38,7 +39,7 @@ namespace IdServer.Helpers
             }
             else if (ex is EndpointNotFoundException)
             {
-                code = 503;
+                code = StatusCodes.Status503ServiceUnavailable;
                 error = "WCF_UNAVAILABLE";
                 description = "BIS client proxy WCF service unavailable";
             }

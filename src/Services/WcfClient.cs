@@ -75,14 +75,12 @@ namespace IdServer.Services
         /// <returns>Binding</returns>
         private Binding GetNetTcpBindingForEndpoint()
         {
-            NetTcpBinding netTcp = new NetTcpBinding()
+            return new NetTcpBinding()
             {
                 MaxBufferSize = int.MaxValue,
                 ReaderQuotas = XmlDictionaryReaderQuotas.Max,
                 MaxReceivedMessageSize = int.MaxValue
             };
-
-            return netTcp;
         }
 
         /// <summary>
@@ -96,9 +94,7 @@ namespace IdServer.Services
                 AddressHeader.CreateAddressHeader("IsInternalClient", "InternalClient", "true")
             };
 
-            var endpoint = new EndpointAddress(new Uri(this._wcfConnection.Address), address);
-
-            return endpoint;
+            return new EndpointAddress(new Uri(this._wcfConnection.Address), address);
         }
     }
 }

@@ -81,17 +81,15 @@ namespace IdServer.Validation
                 }
 
                 (int Code, GrantValidationResult Response) result = new CustomExceptionHelper().GetGrantresultForError(internalEx);
-                int httpCode = result.Code;                                
-                GrantValidationResult Response = result.Response;
                 // Zero or below means no status override; the response keeps the code set by the
                 // token endpoint.
-                if (httpCode > 0)
+                if (result.Code > 0)
                 {
-                    _httpContextAccessor.HttpContext.Response.SetHttpStatusCode(httpCode);
+                    _httpContextAccessor.HttpContext.Response.SetHttpStatusCode(result.Code);
                 }
 
-                context.Result = Response;
-                context.Result.Error = Response.Error;
+                context.Result = result.Response;
+                context.Result.Error = result.Response.Error;
             }
 
             return Task.FromResult(0);

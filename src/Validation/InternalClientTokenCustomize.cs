@@ -27,9 +27,9 @@ namespace IdServer.Validation
         {
             // Each token request gets a fresh session id, for example "uuid:<guid>;id=IC", with no
             // remote session behind it.
-            string sessionId = $"uuid:{Guid.NewGuid().ToString()};id=IC";
+            string sessionId = $"uuid:{Guid.NewGuid()};id=IC";
 
-            Claim claim = new Claim("SessionId", $"{sessionId}");
+            Claim claim = new Claim("SessionId", sessionId);
             return Task.FromResult(claim);
         }
     }
